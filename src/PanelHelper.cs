@@ -79,6 +79,8 @@ public class PanelHelper : MonoBehaviour
 
         if (PlayerPrefs.GetInt("isVibrate") == 1) isVibrate = true; 
 
+        if (PlayerPrefs.GetInt("isMusic") == 1) isMusic = true;
+
         // Throws if the saved skin index is past the end of balls.
         menuSpriteBall.GetComponent<Image>().sprite = balls[PlayerPrefs.GetInt("ballnumber")];
 
@@ -249,13 +251,14 @@ public class PanelHelper : MonoBehaviour
     {
         if (!isVibrate) VibrateButton35(); //вибрация
 
+        panelGetBall.SetActive(true);  //показать панель "Получешь шарик"
     }   
 
     public void ButtonExitToBallPanel()
     {
         if (!isVibrate) VibrateButton35(); //вибрация
 
-        
+        panelGetBall.SetActive(false);   //закрыть панель "Получешь шарик"
     }
 
     public void ChangerBalls(int number)
