@@ -63,7 +63,10 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public static float Round(float f) => (float)Math.Round(f);
+		/// <summary>
+		/// Adding zero turns -0 into 0, so that a rounded value just below zero prints as "0", not "-0".
+		/// </summary>
+		public static float Round(float f) => (float)Math.Round(f) + 0f;
 
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
 

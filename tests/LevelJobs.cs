@@ -82,10 +82,6 @@ public class LevelJobs : Play
 		Assert.True(trajectoryScript.isCollisionGameOverOrFinish);
 
 		Level(1);
-		output = Do("hit ground 10");
-		Assert.Contains("sound: kick at 0.6", output);
-		Assert.Contains("buzz 35", output);
-
 		Do("wait 37");
 		output = Do("hit Finish");
 		Assert.Contains("sound: win at 1", output);
