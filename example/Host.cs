@@ -9,7 +9,6 @@ public static class Host
 {
 	public static void Main(string[] args)
 	{
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Start(args.Length > 0 ? args[0] : "playerprefs.txt");
 		string line;
 		while (!Engine.quitRequested && (line = Console.ReadLine()) != null && Run(line))
