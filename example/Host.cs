@@ -138,8 +138,9 @@ public static class Host
 	static void Hit(string tag, float speed)
 	{
 		GameObject other = Engine.objects.Find(o => o.tag == tag) ?? throw new ArgumentException("nothing tagged " + tag);
-		Rigidbody2D body = Ball().GetComponent<Rigidbody2D>();
-		Ball().SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = other, relativeVelocity = new Vector2(0, speed < 0 ? body.velocity.magnitude : speed) });
+		GameObject ball = Ball();
+		Rigidbody2D body = ball.GetComponent<Rigidbody2D>();
+		ball.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = other, relativeVelocity = new Vector2(0, speed < 0 ? body.velocity.magnitude : speed) });
 		if (tag != "ground") return;
 		body.velocity = Vector2.zero;
 		body.resting = true;
