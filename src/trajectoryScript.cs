@@ -462,7 +462,7 @@ public class trajectoryScript : MonoBehaviour
 				}
 			}
 		// Aiming is blocked while camera mode is on. Camera mode freezes the ball as a static,
-		// unsimulated body, and grabbing it turns simulation back on.
+		// unsimulated body, and grabbing it makes it a simulated, dynamic body again.
 		if (!TransformCamera.isPressed && isMouseDown && ballIsClicked)
              {
 				//Let the user click only when the ball doesn't have any velocity at all, but if grabWhileMoving is true, he can click it anytime
@@ -470,6 +470,7 @@ public class trajectoryScript : MonoBehaviour
 					if (!TransformCamera.isPressed)
 					{
 						ballRB.simulated = true;
+						ballRB.bodyType = RigidbodyType2D.Dynamic;
 						ballIsClicked2 = true;
 
 						//If the user is controlling the ball, help gesture doesn't show.

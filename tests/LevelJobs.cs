@@ -191,6 +191,13 @@ public class LevelJobs : Play
 		Assert.Equal(8, Camera.main.orthographicSize);
 		Do("press 0 0", "drag -2 -1", "release");
 		Assert.Equal(10, Body.velocity.x, 3);
+
+		// With mid-flight grabbing off, the inspector's default, the ball flies after camera mode too.
+		Level(1);
+		Game.grabWhileMoving = false;
+		Do("click TransformCamera.ButtonCamera", "click TransformCamera.ButtonCamera");
+		Do("press 0 0", "drag -2 -1", "release", "wait 0.5");
+		Assert.Equal(5.2, Position("Ball").x, 1);
 	}
 
 	[Fact]
