@@ -275,7 +275,7 @@ public class trajectoryScript : MonoBehaviour
 		schotchicSave = (int)(schotchicStart - schotchic);
 
 		if (PlayerPrefs.GetInt("schotchicSave" + SceneManager.GetActiveScene().buildIndex) > schotchicSave) {
-			PlayerPrefs.SetInt("schotchicSave" + SceneManager.GetActiveScene().buildIndex, System.Convert.ToInt32(schotchicSave));
+			PlayerPrefs.SetInt("schotchicSave" + SceneManager.GetActiveScene().buildIndex, schotchicSave);
 			PlayerPrefs.Save();
 			
 		}
