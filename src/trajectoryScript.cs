@@ -29,7 +29,7 @@ public class trajectoryScript : MonoBehaviour
 
 	private GameObject helpGesture; //Reference to the Help Gesture element
 	private bool ballIsClicked; //Check if the ball is being clicked
-	private bool ballIsClicked2; //Check if the ball is being clicked
+	private bool ballIsHeld; //Stays set from the grab until the finger is lifted
 	private GameObject ballClick; //Ball Click Area
 	public float shootingPowerX; //Shooting Power X
 	public float shootingPowerY; //Shooting Power Y
@@ -414,9 +414,9 @@ public class trajectoryScript : MonoBehaviour
 
 			//Check if the ball is being clicked	- used when the ball is clicked
 			RaycastHit2D ballHit = Physics2D.Raycast (Camera.main.ScreenToWorldPoint (Input.mousePosition), Vector2.zero);
-			// While ballIsClicked2 is latched, the raycast is ignored, so the drag keeps control
+			// While ballIsHeld is latched, the raycast is ignored, so the drag keeps control
 			// even when the finger leaves the click area.
-			if (ballHit.collider != null && ballIsClicked2 == false) {
+			if (ballHit.collider != null && ballIsHeld == false) {
 				if (ballHit.collider.gameObject.name == ballClick.gameObject.name) {
 					ballIsClicked = true;
 				} else {
@@ -426,7 +426,7 @@ public class trajectoryScript : MonoBehaviour
 				ballIsClicked = false;
 			}
 
-			if (ballIsClicked2 == true) {
+			if (ballIsHeld == true) {
 				ballIsClicked = true;
 			}
 
@@ -471,7 +471,7 @@ public class trajectoryScript : MonoBehaviour
 					{
 						ballRB.simulated = true;
 						ballRB.bodyType = RigidbodyType2D.Dynamic;
-						ballIsClicked2 = true;
+						ballIsHeld = true;
 
 						//If the user is controlling the ball, help gesture doesn't show.
 						if (usingHelpGesture) {
@@ -540,7 +540,7 @@ public class trajectoryScript : MonoBehaviour
 			}
 			//Let the user to shoot when his finger leaves the ball
 			if (!isMouseDown) {
-				ballIsClicked2 = false;
+				ballIsHeld = false;
 				if (trajectoryDots.activeInHierarchy) {				
 					trajectoryDots.SetActive (false);
 					// Fires only if the dots were showing on release. A release within 0.3 units
